@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using AlvaVio.OPC;
 
 namespace AlvaVio.MasterOpc.Common
@@ -53,6 +54,17 @@ namespace AlvaVio.MasterOpc.Common
         /// Идентификатор OPC элемента
         /// </summary>
         string ConfigurationId { get; }
+    }
+
+    /// <summary>
+    /// Коллекция элементов драйвера
+    /// </summary>
+    public interface IDriverElementCollection : ICollection
+    {
+        /// <summary>
+        /// Элемент с определенным индексом
+        /// </summary>
+        IDriverElement this[int index] { get; }
     }
 
     /// <summary>
@@ -116,6 +128,13 @@ namespace AlvaVio.MasterOpc.Common
         /// Момент добавления/удаления дочерних элементов, и необходимости переинициализации опроса
         /// </summary>
         void OnChange();
+    }
+
+    /// <summary>
+    /// Драйвер, корневой элемент дерева элементов, заполняемого хостом
+    /// </summary>
+    public interface IDriver : IDriverElement
+    {
     }
 
     /// <summary>
