@@ -18,8 +18,6 @@ namespace AlvaVio.MasterOpc.Common
         /// <param name="label">метка</param>
         public DriverLabelAttribute(string label)
         {
-            // Stored as given, with no null check; the field is readonly, so it never changes
-            // after construction.
             Label = label;
         }
     }
